@@ -86,7 +86,6 @@ public class Gaming : MonoBehaviour
 				{
 						PlayerPrefs.SetFloat(durationFloat,duration * 1);
 				}
-				// Durations of 60 s or less never set this text, which keeps its previous content.
 				if (!(PlayerPrefs.GetFloat(durationFloat) <= 60) && !(PlayerPrefs.GetFloat(durationFloat) >= 3600))
 				{
 						timeText2.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("/", (PlayerPrefs.GetFloat(durationFloat) / 60).ToString("F1")), "M");
@@ -96,6 +95,10 @@ public class Gaming : MonoBehaviour
 						if (!(PlayerPrefs.GetFloat(durationFloat) < 3600))
 						{
 								timeText2.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("/", (PlayerPrefs.GetFloat(durationFloat) / 60 / 60).ToString("F1")), "H");
+						}
+						else
+						{
+								timeText2.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("/", PlayerPrefs.GetFloat(durationFloat).ToString("F0")), "s");
 						}
 				}
 				// A boost is shown only when Item2ExpBoost is above 1. Otherwise the base expEarnt

@@ -95,9 +95,7 @@ public class Job : MonoBehaviour
 		//money text for amount earnt and item 4 boost
 		if (PlayerPrefs.GetFloat("Item4MoneyBoost") == 0 && expEarnt >= 1000 && expEarnt < 1000000)
 		{
-			// expEarnt / 1000 is integer division before the float cast, so 1500 shows "1.0K", not
-			// "1.5K".
-			moneyText.text = RuntimeServices.op_Addition(((float)(expEarnt / 1000)).ToString("F1"), "K");
+			moneyText.text = RuntimeServices.op_Addition(((float)expEarnt / 1000).ToString("F1"), "K");
 		}
 		else if (!(PlayerPrefs.GetFloat("Item4MoneyBoost") <= 1) && !(expEarnt * PlayerPrefs.GetFloat("Item4MoneyBoost") < 1000) && !(expEarnt * PlayerPrefs.GetFloat("Item4MoneyBoost") >= 1000000))
 		{
@@ -106,7 +104,7 @@ public class Job : MonoBehaviour
 		}
 		else if (PlayerPrefs.GetFloat("Item4MoneyBoost") == 0 && expEarnt >= 1000000)
 		{
-			moneyText.text = RuntimeServices.op_Addition(((float)(expEarnt / 1000000)).ToString("F1"), "M");
+			moneyText.text = RuntimeServices.op_Addition(((float)expEarnt / 1000000).ToString("F1"), "M");
 		}
 		else if (!(PlayerPrefs.GetFloat("Item4MoneyBoost") <= 1) && !(expEarnt * PlayerPrefs.GetFloat("Item4MoneyBoost") < 1000000))
 		{

@@ -228,6 +228,16 @@ public class Master2 : MonoBehaviour
 				PlayerPrefs.SetInt ("Energy",PlayerPrefs.GetInt("Energy")-120);
 				buySkillSound.Play ();
 			}
+			// A skill activity starts on a click on it, once unlocked and affordable, and runs until
+			// its own Upgrading clears the flag.
+			SkillActivities skill = hit.collider .GetComponent (typeof(SkillActivities)) as SkillActivities;
+			if (skill != null && PlayerPrefs .GetInt (skill.upgrading)==0 & PlayerPrefs.GetInt (skill.unlockItemLevel) >=skill.unlockLevel & PlayerPrefs.GetInt ("Energy")>=skill.engyCost) {
+				PlayerPrefs.SetInt (skill.upgrading, 1);
+				startTime = System.DateTime.Now;
+				PlayerPrefs.SetString (skill.starttimeName, startTime.ToBinary ().ToString ());
+				PlayerPrefs.SetInt ("Energy",PlayerPrefs.GetInt("Energy")-skill.engyCost);
+				buySkillSound.Play ();
+			}
 			if (hit.collider .name == "Attr1" & PlayerPrefs.GetInt("SkillPoints")>=1) {
 				PlayerPrefs.SetInt ("EnergyMax",PlayerPrefs .GetInt ("EnergyMax")+10);
 				PlayerPrefs.SetInt ("SkillPoints",PlayerPrefs .GetInt ("SkillPoints")-1);

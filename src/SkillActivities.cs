@@ -104,7 +104,7 @@ public class SkillActivities : MonoBehaviour
 						PlayerPrefs.SetInt(namecharacterExpGained,characterExpGained);
 						PlayerPrefs.SetInt(nameskillExpGained,skillExpEarned);
 				}
-				if (PlayerPrefs.GetInt("energy") < engyCost)
+				if (PlayerPrefs.GetInt("Energy") < engyCost)
 				{
 						energyCst.color = Color.red;
 				}
@@ -188,9 +188,9 @@ public class SkillActivities : MonoBehaviour
 								collider.enabled = true;
 								// Random.Range with ints excludes the maximum. A payout of min 5
 								// and max 10 gives 5 to 9.
-								PlayerPrefs.SetInt("money",PlayerPrefs.GetInt("money") +  UnityEngine.Random.Range(PlayerPrefs.GetInt(nameMinMoney),PlayerPrefs.GetInt(nameMaxMoney)));
-								PlayerPrefs.SetInt("energy",PlayerPrefs.GetInt("energy") + engyCost);
-								PlayerPrefs.SetFloat("charactercurrentExp",PlayerPrefs.GetInt(namecharacterExpGained) + PlayerPrefs.GetFloat("charactercurrentExp"));
+								PlayerPrefs.SetInt("Money",PlayerPrefs.GetInt("Money") +  UnityEngine.Random.Range(PlayerPrefs.GetInt(nameMinMoney),PlayerPrefs.GetInt(nameMaxMoney)));
+								PlayerPrefs.SetInt("Energy",PlayerPrefs.GetInt("Energy") + engyCost);
+								PlayerPrefs.SetFloat("Exp",PlayerPrefs.GetInt(namecharacterExpGained) + PlayerPrefs.GetFloat("Exp"));
 								PlayerPrefs.SetFloat(skillMainExp,PlayerPrefs.GetInt(nameskillExpGained) + PlayerPrefs.GetFloat(skillMainExp));
 								// Elapsed time is reset so ButtonStart does not set the running
 								// flag again.
