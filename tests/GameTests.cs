@@ -250,6 +250,7 @@ public class GameTests
 		Assert.Equal((0, true), (Int("SoundControl"), GameObject.Find("Master2/soundObject").activeSelf));
 	}
 
+	// Completes both without a boost, so this also holds the unboosted rewards.
 	[Fact]
 	public void RunningSessionAndJobResumeAfterARestartAndComplete()
 	{
@@ -306,19 +307,6 @@ public class GameTests
 		int before = Int(spent);
 		Tap(button);
 		Assert.Equal(before, Int(spent));
-	}
-
-	[Fact]
-	public void CompletionWithoutABoostPaysTheBaseReward()
-	{
-		PlayerPrefs.SetInt("CharacterLevel", 5);
-		PlayerPrefs.SetInt("Friends", 2);
-		Tap("GamingButton1");
-		Tap("JobButton1");
-		Get<Gaming>("GamingButton1").startTime = DateTime.Now.AddSeconds(-21);
-		Get<Job>("JobButton1").startTime = DateTime.Now.AddSeconds(-31);
-		Host.Run(0.1f);
-		Assert.Equal((5f, 10), (Float("Exp"), Int("Money")));
 	}
 
 	[Theory]
