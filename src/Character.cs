@@ -113,8 +113,8 @@ public class Character : MonoBehaviour
 
 		public virtual void  CharacterMain ()
 		{
-				// Energy is clamped to the maximum each tick, including after refill or rewards
-				// overshoot it.
+				// Energy is clamped to the maximum each tick, including after a refill overshoots
+				// it.
 				if (PlayerPrefs.GetInt("Energy") > PlayerPrefs.GetInt("EnergyMax"))
 				{
 						PlayerPrefs.SetInt("Energy",PlayerPrefs.GetInt("EnergyMax"));

@@ -229,13 +229,12 @@ public class Master2 : MonoBehaviour
 				buySkillSound.Play ();
 			}
 			// A skill activity starts on a click on it, once unlocked and affordable, and runs until
-			// its own Upgrading clears the flag.
+			// its own Upgrading charges the energy cost and clears the flag.
 			SkillActivities skill = hit.collider .GetComponent (typeof(SkillActivities)) as SkillActivities;
 			if (skill != null && PlayerPrefs .GetInt (skill.upgrading)==0 & PlayerPrefs.GetInt (skill.unlockItemLevel) >=skill.unlockLevel & PlayerPrefs.GetInt ("Energy")>=skill.engyCost) {
 				PlayerPrefs.SetInt (skill.upgrading, 1);
 				startTime = System.DateTime.Now;
 				PlayerPrefs.SetString (skill.starttimeName, startTime.ToBinary ().ToString ());
-				PlayerPrefs.SetInt ("Energy",PlayerPrefs.GetInt("Energy")-skill.engyCost);
 				buySkillSound.Play ();
 			}
 			if (hit.collider .name == "Attr1" & PlayerPrefs.GetInt("SkillPoints")>=1) {
@@ -371,10 +370,11 @@ public class Master2 : MonoBehaviour
 			}
 			if (hit.collider .name == "Rate Us"& PlayerPrefs .GetInt ("HaveRated")==0) {
 				Application.OpenURL ("market://details?id=com.example.tapgame");
-				// The reward is granted one second after the store page opens. HaveRated then
-				// blocks any repeat, and Update shows the completed mark from that flag.
-				yield return new WaitForSeconds(1);
+				// HaveRated is saved before the wait, so a second tap within that second opens
+				// nothing more. Update shows the completed mark from that flag. The reward is
+				// granted one second after the store page opens.
 				PlayerPrefs.SetInt("HaveRated",1);
+				yield return new WaitForSeconds(1);
 				PlayerPrefs.SetInt("Gems",PlayerPrefs.GetInt("Gems")+20);
 			}
 			// This only hides the banner for the current session and saves nothing.

@@ -189,7 +189,7 @@ public class SkillActivities : MonoBehaviour
 								// Random.Range with ints excludes the maximum. A payout of min 5
 								// and max 10 gives 5 to 9.
 								PlayerPrefs.SetInt("Money",PlayerPrefs.GetInt("Money") +  UnityEngine.Random.Range(PlayerPrefs.GetInt(nameMinMoney),PlayerPrefs.GetInt(nameMaxMoney)));
-								PlayerPrefs.SetInt("Energy",PlayerPrefs.GetInt("Energy") + engyCost);
+								PlayerPrefs.SetInt("Energy",PlayerPrefs.GetInt("Energy") - engyCost);
 								PlayerPrefs.SetFloat("Exp",PlayerPrefs.GetInt(namecharacterExpGained) + PlayerPrefs.GetFloat("Exp"));
 								PlayerPrefs.SetFloat(skillMainExp,PlayerPrefs.GetInt(nameskillExpGained) + PlayerPrefs.GetFloat(skillMainExp));
 								// Elapsed time is reset so ButtonStart does not set the running

@@ -222,7 +222,7 @@ public class GameTests
 		Console.SetOut(before);
 		Assert.Contains("OpenURL market://details?id=com.example.tapgame", output.ToString());
 		Assert.Equal(0, Int("Gems"));
-		Assert.False(Get<SpriteRenderer>("Master2/ratingCompleted").enabled);
+		Assert.True(Get<SpriteRenderer>("Master2/ratingCompleted").enabled);
 		Host.Run(1.1f);
 		Assert.Equal(new[] { 1, 20 }, Ints("HaveRated", "Gems"));
 		Assert.True(Get<SpriteRenderer>("Master2/ratingCompleted").enabled);
@@ -271,12 +271,12 @@ public class GameTests
 		PlayerPrefs.SetInt("CharacterLevel", 2);
 		Tap("SkillActivity");
 		Tap("SkillActivity");
-		Assert.Equal(new[] { 1, 90 }, Ints("SkillRunning", "Energy"));
+		Assert.Equal(new[] { 1, 100 }, Ints("SkillRunning", "Energy"));
 		Assert.True(Playing("Master2/buySkillSound"));
 		Ago("SkillStartTime", 16);
 		Host.Run(0.6f);
 		Assert.InRange(Int("Money"), 5, 9);
-		Assert.Equal(new[] { 0, 100 }, Ints("SkillRunning", "Energy"));
+		Assert.Equal(new[] { 0, 90 }, Ints("SkillRunning", "Energy"));
 		Assert.Equal(new[] { 2f, 3f }, new[] { Float("Exp"), Float("SkillExp") });
 		Assert.True(Get<Collider>("SkillActivity").enabled);
 	}
