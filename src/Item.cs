@@ -9,20 +9,20 @@ using UnityEngine;
 [Serializable]
 public class Item : MonoBehaviour
 {
-	public TextMesh CostText = (TextMesh)null;
+	public TextMesh CostText;
 
-	public string levelString = (string)null;
+	public string levelString;
 
-	public string itemCostString = (string)null;
+	public string itemCostString;
 
 	public Sprite[] dotSprite = new Sprite[] {
 	};
 
-	public SpriteRenderer bgSprite = (SpriteRenderer)null;
+	public SpriteRenderer bgSprite;
 
-	public int itemLevel = (int)0;
+	public int itemLevel;
 
-	public GameObject greyCross = (GameObject)null;
+	public GameObject greyCross;
 
 	public virtual void  Start()
 	{

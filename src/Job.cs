@@ -9,56 +9,56 @@ using UnityEngine;
 [Serializable]
 public class Job : MonoBehaviour
 {
-	public TextMesh energyCostText = (TextMesh)null;
+	public TextMesh energyCostText;
 
-	public TextMesh timeText1 = (TextMesh)null;
+	public TextMesh timeText1;
 
-	public TextMesh timeText2 = (TextMesh)null;
+	public TextMesh timeText2;
 
-	public TextMesh peopleText = (TextMesh)null;
+	public TextMesh peopleText;
 
-	public TextMesh moneyText = (TextMesh)null;
+	public TextMesh moneyText;
 
-	public int upgrading = (int)0;
+	public int upgrading;
 
-	public DateTime startTime = default(DateTime);
+	public DateTime startTime;
 
-	public DateTime progressTime = default(DateTime);
+	public DateTime progressTime;
 
-	public long temp = (long)0;
+	public long temp;
 
-	public bool runOnceBool = false;
+	public bool runOnceBool;
 
-	public int duration = (int)0;
+	public int duration;
 
-	public string durationFloat = (string)null;
+	public string durationFloat;
 
-	public string itemString = (string)null;
+	public string itemString;
 
-	public float timeIn = (float)0;
+	public float timeIn;
 
-	public string startTimeText = (string)null;
+	public string startTimeText;
 
-	public string upgradingBool = (string)null;
+	public string upgradingBool;
 
-	public int energyCost = (int)0;
+	public int energyCost;
 
-	public int expEarnt = (int)0;
+	public int expEarnt;
 
-	public GameObject progressBar = (GameObject)null;
+	public GameObject progressBar;
 
-	public SpriteRenderer proRender = (SpriteRenderer)null;
+	public SpriteRenderer proRender;
 
 	public Sprite[] proSprite = new Sprite[] {
 	};
 
-	public int peopleReq = (int)0;
+	public int peopleReq;
 
-	public GameObject unlockSprite = (GameObject)null;
+	public GameObject unlockSprite;
 
-	public GameObject unlockText = (GameObject)null;
+	public GameObject unlockText;
 
-	public int unlockLvl = (int)0;
+	public int unlockLvl;
 
 	/// <summary>
 	/// Restores the saved start time before the first tick so a job running across restarts keeps
@@ -84,14 +84,14 @@ public class Job : MonoBehaviour
 	{
 		// Duration is rescaled by the saved j1Item multiplier every tick; 0 means unset and is
 		// treated as 1, so 120 with 0.5 becomes 60.
-		if (PlayerPrefs.GetFloat("j1Item") == 0) PlayerPrefs.SetFloat(durationFloat, (float)(duration * 1)); else PlayerPrefs.SetFloat(durationFloat, (float)(duration * PlayerPrefs.GetFloat("j1Item")));
+		if (PlayerPrefs.GetFloat("j1Item") == 0) PlayerPrefs.SetFloat(durationFloat, duration * 1); else PlayerPrefs.SetFloat(durationFloat, duration * PlayerPrefs.GetFloat("j1Item"));
 		if (PlayerPrefs.GetInt("Energy") < energyCost) energyCostText.color = Color.red; else energyCostText.color = Color.black;
 		energyCostText.text = energyCost.ToString();
 		peopleText.text = peopleReq.ToString();
 		if (PlayerPrefs.GetInt("Friends") < peopleReq) peopleText.color = Color.red; else peopleText.color = Color.black;
 		
 		//time text for duration sec to hours
-		if (PlayerPrefs.GetFloat(durationFloat) >= 3600) timeText2.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("/", ((float)(PlayerPrefs.GetFloat(durationFloat) / 60) / 60).ToString("F1")), "H"); else if (!(PlayerPrefs.GetFloat(durationFloat) <= 60) && !(PlayerPrefs.GetFloat(durationFloat) >= 3600)) timeText2.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("/", ((float)(PlayerPrefs.GetFloat(durationFloat) / 60)).ToString("F1")), "M"); else timeText2.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("/", PlayerPrefs.GetFloat(durationFloat).ToString("F0")), "s");
+		if (PlayerPrefs.GetFloat(durationFloat) >= 3600) timeText2.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("/", (PlayerPrefs.GetFloat(durationFloat) / 60 / 60).ToString("F1")), "H"); else if (!(PlayerPrefs.GetFloat(durationFloat) <= 60) && !(PlayerPrefs.GetFloat(durationFloat) >= 3600)) timeText2.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("/", (PlayerPrefs.GetFloat(durationFloat) / 60).ToString("F1")), "M"); else timeText2.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("/", PlayerPrefs.GetFloat(durationFloat).ToString("F0")), "s");
 		//money text for amount earnt and item 4 boost
 		if (PlayerPrefs.GetFloat("Item4MoneyBoost") == 0 && expEarnt >= 1000 && expEarnt < 1000000)
 		{
@@ -100,7 +100,7 @@ public class Job : MonoBehaviour
 		else if (!(PlayerPrefs.GetFloat("Item4MoneyBoost") <= 1) && !(expEarnt * PlayerPrefs.GetFloat("Item4MoneyBoost") < 1000) && !(expEarnt * PlayerPrefs.GetFloat("Item4MoneyBoost") >= 1000000))
 		{
 			// A boost only counts when above 1; with 1000 and a boost of 1.5 this shows "1.5K".
-			moneyText.text = RuntimeServices.op_Addition(((float)(expEarnt * PlayerPrefs.GetFloat("Item4MoneyBoost") / 1000)).ToString("F1"), "K");
+			moneyText.text = RuntimeServices.op_Addition((expEarnt * PlayerPrefs.GetFloat("Item4MoneyBoost") / 1000).ToString("F1"), "K");
 		}
 		else if (PlayerPrefs.GetFloat("Item4MoneyBoost") == 0 && expEarnt >= 1000000)
 		{
@@ -108,7 +108,7 @@ public class Job : MonoBehaviour
 		}
 		else if (!(PlayerPrefs.GetFloat("Item4MoneyBoost") <= 1) && !(expEarnt * PlayerPrefs.GetFloat("Item4MoneyBoost") < 1000000))
 		{
-			moneyText.text = RuntimeServices.op_Addition(((float)(expEarnt * PlayerPrefs.GetFloat("Item4MoneyBoost") / 1000000)).ToString("F1"), "M");
+			moneyText.text = RuntimeServices.op_Addition((expEarnt * PlayerPrefs.GetFloat("Item4MoneyBoost") / 1000000).ToString("F1"), "M");
 		}
 		else if (!(PlayerPrefs.GetFloat("Item4MoneyBoost") <= 1) && !(expEarnt * PlayerPrefs.GetFloat("Item4MoneyBoost") >= 1000))
 		{
@@ -138,20 +138,20 @@ public class Job : MonoBehaviour
 			progressTime = DateTime.Now;
 			// Wall-clock elapsed time, so progress continues while the game is closed.
 			timeIn = (float)(progressTime - startTime).TotalSeconds;
-			if (!(timeIn <= 60) && !(timeIn >= 3600)) timeText1.text = RuntimeServices.op_Addition((((float)timeIn / 60)).ToString("F1"), "m"); else if (!(timeIn < 3600)) timeText1.text = RuntimeServices.op_Addition((((float)(timeIn / 60)) / 60).ToString("F1"), "h"); else timeText1.text = RuntimeServices.op_Addition(timeIn.ToString("F0"), "s"); //time text for duration/time progress changing secs to other.
+			if (!(timeIn <= 60) && !(timeIn >= 3600)) timeText1.text = RuntimeServices.op_Addition((timeIn / 60).ToString("F1"), "m"); else if (!(timeIn < 3600)) timeText1.text = RuntimeServices.op_Addition((timeIn / 60 / 60).ToString("F1"), "h"); else timeText1.text = RuntimeServices.op_Addition(timeIn.ToString("F0"), "s"); //time text for duration/time progress changing secs to other.
 			// Drives the bar by scrubbing the animation to the elapsed fraction of the duration
 			// instead of letting it play on its own.
 			progressBar.animation["jobprobar"].normalizedTime = timeIn / PlayerPrefs.GetFloat(durationFloat);
 			progressBar.animation.Play("jobprobar");
-			proRender.sprite = proSprite[(int)1];
+			proRender.sprite = proSprite[1];
 			timeText1.color = Color.green;
 			timeText2.color = Color.green;
 			// Completion fires on the first tick past the duration; clearing the upgrading flag at
 			// the end keeps the payout from repeating.
 			if (!(timeIn <= PlayerPrefs.GetFloat(durationFloat)))
 			{
-				timeIn = (int)0;
-				proRender.sprite = proSprite[(int)0];
+				timeIn = 0;
+				proRender.sprite = proSprite[0];
 				timeText1.text = timeIn.ToString("F2");
 				runOnceBool = false;
 				timeText1.color = Color.black;
@@ -171,7 +171,7 @@ public class Job : MonoBehaviour
 				}
 				// Returns the people committed to this job.
 				PlayerPrefs.SetInt("Friends", (PlayerPrefs.GetInt("Friends") + peopleReq));
-				PlayerPrefs.SetInt(upgradingBool, (int)0);
+				PlayerPrefs.SetInt(upgradingBool, 0);
 			}
 		}
 	}
