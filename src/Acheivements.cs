@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class Acheivements : MonoBehaviour
@@ -26,7 +24,7 @@ public class Acheivements : MonoBehaviour
 		questsCompleted.text = PlayerPrefs.GetInt("QuestsCompleted").ToString();
 		// Text is set before the goal check, so the panel keeps showing the reached goal until the
 		// next tick.
-		questsNeeded.text = RuntimeServices.op_Addition("/", PlayerPrefs.GetInt("QuestsNeeded").ToString());
+		questsNeeded.text = "/" + PlayerPrefs.GetInt("QuestsNeeded").ToString();
 		// Goals rise at most one step per tick; progress past several steps earns each extra
 		// step's gems a second apart.
 		if (PlayerPrefs.GetInt("QuestsCompleted") >= PlayerPrefs.GetInt("QuestsNeeded"))
@@ -39,7 +37,7 @@ public class Acheivements : MonoBehaviour
 			soundEffect.Play();
 		}
 		moneyEarnt.text = PlayerPrefs.GetInt("moneyEarnt").ToString();
-		moneyNeeded.text = RuntimeServices.op_Addition("/", PlayerPrefs.GetFloat("moneyNeeded").ToString());
+		moneyNeeded.text = "/" + PlayerPrefs.GetFloat("moneyNeeded").ToString();
 		// Whole-number earnings are compared against a float goal.
 		if (PlayerPrefs.GetInt("moneyEarnt") >= PlayerPrefs.GetFloat("moneyNeeded"))
 		{
@@ -49,7 +47,7 @@ public class Acheivements : MonoBehaviour
 			soundEffect.Play();
 		}
 		taps.text = PlayerPrefs.GetInt("TapsTotal").ToString();
-		tapsNeeded.text = RuntimeServices.op_Addition("/", PlayerPrefs.GetFloat("TapsNeeded").ToString());
+		tapsNeeded.text = "/" + PlayerPrefs.GetFloat("TapsNeeded").ToString();
 		if (PlayerPrefs.GetInt("TapsTotal") >= PlayerPrefs.GetFloat("TapsNeeded"))
 		{
 			PlayerPrefs.SetFloat("TapsNeeded", (PlayerPrefs.GetFloat("TapsNeeded") * 10));
@@ -58,7 +56,7 @@ public class Acheivements : MonoBehaviour
 			soundEffect.Play();
 		}
 		levels.text = PlayerPrefs.GetInt("CharacterLevel").ToString();
-		levelsNeeded.text = RuntimeServices.op_Addition("/", PlayerPrefs.GetInt("LevelNeeded").ToString());
+		levelsNeeded.text = "/" + PlayerPrefs.GetInt("LevelNeeded").ToString();
 		if (PlayerPrefs.GetInt("CharacterLevel") >= PlayerPrefs.GetInt("LevelNeeded"))
 		{
 			// Level goals only double, for example 5 becomes 10.

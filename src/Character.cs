@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class Character : MonoBehaviour
@@ -125,13 +124,13 @@ public class Character : MonoBehaviour
 				// as a whole number.
 				if (!(PlayerPrefs.GetFloat("Exp") < 1000) && !(PlayerPrefs.GetFloat("Exp") >= 1000000))
 				{
-						expText.text = RuntimeServices.op_Addition((PlayerPrefs.GetFloat("Exp") / 1000).ToString("F1"), "K");
+						expText.text = (PlayerPrefs.GetFloat("Exp") / 1000).ToString("F1") + "K";
 				}
 				else
 				{
 						if (!(PlayerPrefs.GetFloat("Exp") <= 999999))
 						{
-								expText.text = RuntimeServices.op_Addition((PlayerPrefs.GetFloat("Exp") / 1000000).ToString("F1"), "M");
+								expText.text = (PlayerPrefs.GetFloat("Exp") / 1000000).ToString("F1") + "M";
 						}
 						else
 						{
@@ -142,22 +141,22 @@ public class Character : MonoBehaviour
 				moneyText.text = PlayerPrefs.GetInt("Money").ToString();
 				if (!(PlayerPrefs.GetFloat("ExpToLevel") <= 1000) && !(PlayerPrefs.GetFloat("ExpToLevel") >= 1000000))
 				{
-						expToLevelText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("/", (PlayerPrefs.GetFloat("ExpToLevel") / 1000).ToString("F1")), "K");
+						expToLevelText.text = "/" + (PlayerPrefs.GetFloat("ExpToLevel") / 1000).ToString("F1") + "K";
 				}
 				else
 				{
 						if (!(PlayerPrefs.GetFloat("ExpToLevel") <= 999999))
 						{
-								expToLevelText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("/", (PlayerPrefs.GetFloat("ExpToLevel") / 1000000).ToString("F1")), "M");
+								expToLevelText.text = "/" + (PlayerPrefs.GetFloat("ExpToLevel") / 1000000).ToString("F1") + "M";
 						}
 						else
 						{
-								expToLevelText.text = RuntimeServices.op_Addition("/", PlayerPrefs.GetFloat("ExpToLevel").ToString("F0"));
+								expToLevelText.text = "/" + PlayerPrefs.GetFloat("ExpToLevel").ToString("F0");
 						}
 				}
-				levelText.text = RuntimeServices.op_Addition("Level : ", PlayerPrefs.GetInt("CharacterLevel").ToString());
-				maxEnergy.text = RuntimeServices.op_Addition("/ ", PlayerPrefs.GetInt("EnergyMax").ToString());
-				peopleMaxText.text = RuntimeServices.op_Addition("/", PlayerPrefs.GetInt("MaxPeople"));
+				levelText.text = "Level : " + PlayerPrefs.GetInt("CharacterLevel").ToString();
+				maxEnergy.text = "/ " + PlayerPrefs.GetInt("EnergyMax").ToString();
+				peopleMaxText.text = "/" + PlayerPrefs.GetInt("MaxPeople");
 				skillPointsText.text = PlayerPrefs.GetInt("SkillPoints").ToString();
 				// Gains at most one level per tick and carries the surplus Exp forward. A large
 				// reward levels up over several ticks, which run 20 times a second.
@@ -211,7 +210,7 @@ public class Character : MonoBehaviour
 				{
 						shopSkillReset.color = Color.white;
 				}
-				shopMoneyAmount.text = RuntimeServices.op_Addition("X", (PlayerPrefs.GetInt("CharacterLevel") * 100).ToString());
+				shopMoneyAmount.text = "X" + (PlayerPrefs.GetInt("CharacterLevel") * 100).ToString();
 				// The Exp fraction positions the clip frame, and speed 0 freezes it there instead
 				// of playing through.
 				progressBar.animation["MainExpProgressAni"].time = PlayerPrefs.GetFloat("Exp") / PlayerPrefs.GetFloat("ExpToLevel");
@@ -250,7 +249,7 @@ public class Character : MonoBehaviour
 				// This is negative elapsed time, so 300 plus it is the time remaining. For
 				// example, 120 s elapsed shows 3.00 minutes.
 				regenTimer = (float)(regeningTime - nowTime).TotalSeconds;
-				regenTimerText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(PlayerPrefs.GetInt("EnergyRegen").ToString()," in "),((300 + regenTimer) / 60).ToString("F2"));
+				regenTimerText.text = PlayerPrefs.GetInt("EnergyRegen").ToString() + " in " + ((300 + regenTimer) / 60).ToString("F2");
 		}
 
 		public virtual void  Main ()

@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class Gaming : MonoBehaviour
@@ -88,42 +87,42 @@ public class Gaming : MonoBehaviour
 				}
 				if (!(PlayerPrefs.GetFloat(durationFloat) <= 60) && !(PlayerPrefs.GetFloat(durationFloat) >= 3600))
 				{
-						timeText2.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("/", (PlayerPrefs.GetFloat(durationFloat) / 60).ToString("F1")), "M");
+						timeText2.text = "/" + (PlayerPrefs.GetFloat(durationFloat) / 60).ToString("F1") + "M";
 				}
 				else
 				{
 						if (!(PlayerPrefs.GetFloat(durationFloat) < 3600))
 						{
-								timeText2.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("/", (PlayerPrefs.GetFloat(durationFloat) / 60 / 60).ToString("F1")), "H");
+								timeText2.text = "/" + (PlayerPrefs.GetFloat(durationFloat) / 60 / 60).ToString("F1") + "H";
 						}
 						else
 						{
-								timeText2.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("/", PlayerPrefs.GetFloat(durationFloat).ToString("F0")), "s");
+								timeText2.text = "/" + PlayerPrefs.GetFloat(durationFloat).ToString("F0") + "s";
 						}
 				}
 				// A boost is shown only when Item2ExpBoost is above 1. Otherwise the base expEarnt
 				// is displayed in the same K/M/plain format.
 				if (PlayerPrefs.GetFloat("Item2ExpBoost") == 0 && !(expEarnt < 1000) && !(expEarnt >= 1000000))
 				{
-						expGainedText.text = RuntimeServices.op_Addition((expEarnt / 1000).ToString("F1"), "K");
+						expGainedText.text = (expEarnt / 1000).ToString("F1") + "K";
 				}
 				else
 				{
 						if (!(PlayerPrefs.GetFloat("Item2ExpBoost") <= 1) && !(expEarnt * PlayerPrefs.GetFloat("Item2ExpBoost") < 1000) && !(expEarnt * PlayerPrefs.GetFloat("Item2ExpBoost") >= 1000000))
 						{
-								expGainedText.text = RuntimeServices.op_Addition((expEarnt * PlayerPrefs.GetFloat("Item2ExpBoost") / 1000).ToString("F1"), "K");
+								expGainedText.text = (expEarnt * PlayerPrefs.GetFloat("Item2ExpBoost") / 1000).ToString("F1") + "K";
 						}
 						else
 						{
 								if (PlayerPrefs.GetFloat("Item2ExpBoost") == 0 && !(expEarnt < 1000000))
 								{
-										expGainedText.text = RuntimeServices.op_Addition((expEarnt / 1000000).ToString("F1"), "M");
+										expGainedText.text = (expEarnt / 1000000).ToString("F1") + "M";
 								}
 								else
 								{
 										if (!(PlayerPrefs.GetFloat("Item2ExpBoost") <= 1) && !(expEarnt * PlayerPrefs.GetFloat("Item2ExpBoost") < 1000000))
 										{
-												expGainedText.text = RuntimeServices.op_Addition((expEarnt * PlayerPrefs.GetFloat("Item2ExpBoost") / 1000000).ToString("F1"), "M");
+												expGainedText.text = (expEarnt * PlayerPrefs.GetFloat("Item2ExpBoost") / 1000000).ToString("F1") + "M";
 										}
 										else
 										{
@@ -175,17 +174,17 @@ public class Gaming : MonoBehaviour
 						timeIn = (float)(progressTime - startTime).TotalSeconds;
 						if (!(timeIn <= 60) && !(timeIn >= 3600))
 						{
-								timeText1.text = RuntimeServices.op_Addition((timeIn / 60).ToString("F1"), "m");
+								timeText1.text = (timeIn / 60).ToString("F1") + "m";
 						}
 						else
 						{
 								if (!(timeIn < 3600))
 								{
-										timeText1.text = RuntimeServices.op_Addition((timeIn / 60 / 60).ToString("F1"), "h");
+										timeText1.text = (timeIn / 60 / 60).ToString("F1") + "h";
 								}
 								else
 								{
-										timeText1.text = RuntimeServices.op_Addition(timeIn.ToString("F0"), "s ");
+										timeText1.text = timeIn.ToString("F0") + "s ";
 								}
 						}
 						timeText1.color = Color.green;

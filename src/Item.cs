@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -33,7 +32,7 @@ public class Item : MonoBehaviour
 	{
 		// Integer division truncates, so 1500 shows as "1K"; the "MAX" check below overwrites this
 		// text at level 5.
-		if (PlayerPrefs.GetInt(itemCostString) >= 1000) CostText.text = RuntimeServices.op_Addition((PlayerPrefs.GetInt(itemCostString) / 1000).ToString("F0"), "K"); else CostText.text = PlayerPrefs.GetInt(itemCostString).ToString();
+		if (PlayerPrefs.GetInt(itemCostString) >= 1000) CostText.text = (PlayerPrefs.GetInt(itemCostString) / 1000).ToString("F0") + "K"; else CostText.text = PlayerPrefs.GetInt(itemCostString).ToString();
 		if (PlayerPrefs.GetInt(itemCostString) <= PlayerPrefs.GetInt("Money")) CostText.color = Color.black; else CostText.color = Color.red;
 		itemLevel = PlayerPrefs.GetInt(levelString);
 		// Saved level indexes the sprite array directly, so dotSprite needs an entry for every

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -91,24 +90,24 @@ public class Job : MonoBehaviour
 		if (PlayerPrefs.GetInt("Friends") < peopleReq) peopleText.color = Color.red; else peopleText.color = Color.black;
 		
 		//time text for duration sec to hours
-		if (PlayerPrefs.GetFloat(durationFloat) >= 3600) timeText2.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("/", (PlayerPrefs.GetFloat(durationFloat) / 60 / 60).ToString("F1")), "H"); else if (!(PlayerPrefs.GetFloat(durationFloat) <= 60) && !(PlayerPrefs.GetFloat(durationFloat) >= 3600)) timeText2.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("/", (PlayerPrefs.GetFloat(durationFloat) / 60).ToString("F1")), "M"); else timeText2.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("/", PlayerPrefs.GetFloat(durationFloat).ToString("F0")), "s");
+		if (PlayerPrefs.GetFloat(durationFloat) >= 3600) timeText2.text = "/" + (PlayerPrefs.GetFloat(durationFloat) / 60 / 60).ToString("F1") + "H"; else if (!(PlayerPrefs.GetFloat(durationFloat) <= 60) && !(PlayerPrefs.GetFloat(durationFloat) >= 3600)) timeText2.text = "/" + (PlayerPrefs.GetFloat(durationFloat) / 60).ToString("F1") + "M"; else timeText2.text = "/" + PlayerPrefs.GetFloat(durationFloat).ToString("F0") + "s";
 		//money text for amount earnt and item 4 boost
 		if (PlayerPrefs.GetFloat("Item4MoneyBoost") == 0 && expEarnt >= 1000 && expEarnt < 1000000)
 		{
-			moneyText.text = RuntimeServices.op_Addition(((float)expEarnt / 1000).ToString("F1"), "K");
+			moneyText.text = ((float)expEarnt / 1000).ToString("F1") + "K";
 		}
 		else if (!(PlayerPrefs.GetFloat("Item4MoneyBoost") <= 1) && !(expEarnt * PlayerPrefs.GetFloat("Item4MoneyBoost") < 1000) && !(expEarnt * PlayerPrefs.GetFloat("Item4MoneyBoost") >= 1000000))
 		{
 			// A boost only counts when above 1; with 1000 and a boost of 1.5 this shows "1.5K".
-			moneyText.text = RuntimeServices.op_Addition((expEarnt * PlayerPrefs.GetFloat("Item4MoneyBoost") / 1000).ToString("F1"), "K");
+			moneyText.text = (expEarnt * PlayerPrefs.GetFloat("Item4MoneyBoost") / 1000).ToString("F1") + "K";
 		}
 		else if (PlayerPrefs.GetFloat("Item4MoneyBoost") == 0 && expEarnt >= 1000000)
 		{
-			moneyText.text = RuntimeServices.op_Addition(((float)expEarnt / 1000000).ToString("F1"), "M");
+			moneyText.text = ((float)expEarnt / 1000000).ToString("F1") + "M";
 		}
 		else if (!(PlayerPrefs.GetFloat("Item4MoneyBoost") <= 1) && !(expEarnt * PlayerPrefs.GetFloat("Item4MoneyBoost") < 1000000))
 		{
-			moneyText.text = RuntimeServices.op_Addition((expEarnt * PlayerPrefs.GetFloat("Item4MoneyBoost") / 1000000).ToString("F1"), "M");
+			moneyText.text = (expEarnt * PlayerPrefs.GetFloat("Item4MoneyBoost") / 1000000).ToString("F1") + "M";
 		}
 		else if (!(PlayerPrefs.GetFloat("Item4MoneyBoost") <= 1) && !(expEarnt * PlayerPrefs.GetFloat("Item4MoneyBoost") >= 1000))
 		{
@@ -138,7 +137,7 @@ public class Job : MonoBehaviour
 			progressTime = DateTime.Now;
 			// Wall-clock elapsed time, so progress continues while the game is closed.
 			timeIn = (float)(progressTime - startTime).TotalSeconds;
-			if (!(timeIn <= 60) && !(timeIn >= 3600)) timeText1.text = RuntimeServices.op_Addition((timeIn / 60).ToString("F1"), "m"); else if (!(timeIn < 3600)) timeText1.text = RuntimeServices.op_Addition((timeIn / 60 / 60).ToString("F1"), "h"); else timeText1.text = RuntimeServices.op_Addition(timeIn.ToString("F0"), "s"); //time text for duration/time progress changing secs to other.
+			if (!(timeIn <= 60) && !(timeIn >= 3600)) timeText1.text = (timeIn / 60).ToString("F1") + "m"; else if (!(timeIn < 3600)) timeText1.text = (timeIn / 60 / 60).ToString("F1") + "h"; else timeText1.text = timeIn.ToString("F0") + "s"; //time text for duration/time progress changing secs to other.
 			// Drives the bar by scrubbing the animation to the elapsed fraction of the duration
 			// instead of letting it play on its own.
 			progressBar.animation["jobprobar"].normalizedTime = timeIn / PlayerPrefs.GetFloat(durationFloat);

@@ -3,7 +3,6 @@ using System.Collections;
 using System;
 using System.Reflection.Emit;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
 
 [Serializable()]
 public class Master2 : MonoBehaviour

@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class SkillActivities : MonoBehaviour
@@ -116,51 +115,51 @@ public class SkillActivities : MonoBehaviour
 				// falls through to the plain seconds form.
 				if (!(PlayerPrefs.GetFloat(nameCurrentExp) <= 60) && !(PlayerPrefs.GetFloat(nameCurrentExp) >= 3600))
 				{
-						expText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition((PlayerPrefs.GetFloat(nameCurrentExp) / 60).ToString("F0"), "m / "),"");
+						expText.text = (PlayerPrefs.GetFloat(nameCurrentExp) / 60).ToString("F0") + "m / ";
 				}
 				else
 				{
 						if (!(PlayerPrefs.GetFloat(nameCurrentExp) <= 3600) && !(PlayerPrefs.GetFloat(nameCurrentExp) >= 86400))
 						{
-								expText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition((PlayerPrefs.GetFloat(nameCurrentExp) / 60 / 60).ToString("F1"), "h / "),"");
+								expText.text = (PlayerPrefs.GetFloat(nameCurrentExp) / 60 / 60).ToString("F1") + "h / ";
 						}
 						else
 						{
 								if (!(PlayerPrefs.GetFloat(nameCurrentExp) <= 86400))
 								{
-										expText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition((PlayerPrefs.GetFloat(nameCurrentExp) / 60 / 60 / 24).ToString("F1"), "d / "),"");
+										expText.text = (PlayerPrefs.GetFloat(nameCurrentExp) / 60 / 60 / 24).ToString("F1") + "d / ";
 								}
 								else
 								{
-										expText.text = RuntimeServices.op_Addition(PlayerPrefs.GetFloat(nameCurrentExp).ToString("F0"), "s / ");
+										expText.text = PlayerPrefs.GetFloat(nameCurrentExp).ToString("F0") + "s / ";
 								}
 						}
 				}
 				// Same unit rules as above, applied to the activity's total duration.
 				if (!(PlayerPrefs.GetFloat(nameNextLevelExp) <= 60) && !(PlayerPrefs.GetFloat(nameNextLevelExp) >= 3600))
 				{
-						expText2.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition((PlayerPrefs.GetFloat(nameNextLevelExp) / 60).ToString("F0"), "m  "),"");
+						expText2.text = (PlayerPrefs.GetFloat(nameNextLevelExp) / 60).ToString("F0") + "m  ";
 				}
 				else
 				{
 						if (!(PlayerPrefs.GetFloat(nameNextLevelExp) <= 3600) && !(PlayerPrefs.GetFloat(nameNextLevelExp) >= 86400))
 						{
-								expText2.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition((PlayerPrefs.GetFloat(nameNextLevelExp) / 60 / 60).ToString("F1"), "h  "),"");
+								expText2.text = (PlayerPrefs.GetFloat(nameNextLevelExp) / 60 / 60).ToString("F1") + "h  ";
 						}
 						else
 						{
 								if (!(PlayerPrefs.GetFloat(nameNextLevelExp) <= 86400))
 								{
-										expText2.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition((PlayerPrefs.GetFloat(nameNextLevelExp) / 60 / 60 / 24).ToString("F1"), "d  "),"");
+										expText2.text = (PlayerPrefs.GetFloat(nameNextLevelExp) / 60 / 60 / 24).ToString("F1") + "d  ";
 								}
 								else
 								{
-										expText2.text = RuntimeServices.op_Addition(PlayerPrefs.GetFloat(nameNextLevelExp).ToString("F0"), "s  ");
+										expText2.text = PlayerPrefs.GetFloat(nameNextLevelExp).ToString("F0") + "s  ";
 								}
 						}
 				}
-				moneyErned.text = RuntimeServices.op_Addition("$", moneytextString);
-				energyCst.text = RuntimeServices.op_Addition("EnergyCost : ", engyCost.ToString("F0"));
+				moneyErned.text = "$" + moneytextString;
+				energyCst.text = "EnergyCost : " + engyCost.ToString("F0");
 		}
 
 		public virtual void  Upgrading ()
