@@ -14,7 +14,7 @@ public class Acheivements : MonoBehaviour
 	public TextMesh levelsNeeded;
 	public GameObject acheieveComp;
 	public AudioSource soundEffect;
-	public virtual new void Start()
+	public virtual void Start()
 	{
 		// First refresh runs 0.1 seconds after start, then once every second.
 		InvokeRepeating("AcheieveMentsMain", 0.1f, 1);

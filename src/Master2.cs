@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using System.Reflection.Emit;
-using System.Collections.Generic;
 
 [Serializable()]
 public class Master2 : MonoBehaviour
@@ -43,7 +41,7 @@ public class Master2 : MonoBehaviour
 	public virtual IEnumerator ButtonFactory ()
 	{
 		Ray ray = Camera.main.ScreenPointToRay (Input.mousePosition);
-		RaycastHit hit=new RaycastHit();
+		RaycastHit hit;
 		// Only colliders within 10 units of the camera along the ray count as a hit.
 		if (Physics.Raycast (ray, out hit, 10)) {
 			// The non-short-circuit & means every PlayerPrefs read runs on each click. The

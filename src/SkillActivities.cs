@@ -1,5 +1,4 @@
 using System;
-using System.Text;
 using UnityEngine;
 
 [Serializable]
@@ -56,8 +55,6 @@ public class SkillActivities : MonoBehaviour
 		public DateTime progressTime;
 
 		public long temp;
-
-		float secondPartTime;
 
 		public int unlockLevel;
 
